@@ -11,14 +11,18 @@ using Xunit;
 public abstract class HostTest : IDisposable {
     readonly TextWriter console = Console.Out;
     readonly StringWriter output = new StringWriter();
+    readonly string home = Directory.GetCurrentDirectory();
+    readonly string folder = Directory.CreateTempSubdirectory("debris").FullName;
 
     protected HostTest() {
-        Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory("debris").FullName);
+        Directory.SetCurrentDirectory(folder);
         Console.SetOut(output);
     }
 
     public void Dispose() {
         Console.SetOut(console);
+        Directory.SetCurrentDirectory(home);
+        Directory.Delete(folder, true);
     }
 
     // Starts the game and plays the commands; returns what was printed.

@@ -133,7 +133,7 @@ namespace UnityEngine {
     // The frame loop that the host drives: 50 frames a second, scenes built by the host under their names.
     public static class Engine {
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        public static List<GameObject> objects = new List<GameObject>();
+        public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> doomed = new List<Object>();
         internal static string nextLevel;
         public static bool quit;
