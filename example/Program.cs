@@ -112,6 +112,10 @@ public static class Program {
         set(Sprite("planets", 20.48f, 10.24f).AddComponent<T>(), 0.02f, "planets");
     }
 
+    static void MenuBackground() {
+        Background<MenuScrollScript>((s, speed, layer) => { s.speed = speed; s.layername = layer; s.positionvector = new Vector3(0, 0, 10); });
+    }
+
     static void MenuScene() {
         AudioSource music = Camera();
         MenuGUIScript menu = new GameObject("Scripts").AddComponent<MenuGUIScript>();
@@ -125,7 +129,7 @@ public static class Program {
         menu.help = new Texture("help");
         menu.playgames = new Texture("playgames");
         menu.back = new Texture("back");
-        Background<MenuScrollScript>((s, speed, layer) => { s.speed = speed; s.layername = layer; s.positionvector = new Vector3(0, 0, 10); });
+        MenuBackground();
     }
 
     static void HelpScene() {
@@ -135,7 +139,7 @@ public static class Program {
         help.bigFont = Font();
         help.bgmusic = music;
         help.back = new Texture("back");
-        Background<MenuScrollScript>((s, speed, layer) => { s.speed = speed; s.layername = layer; s.positionvector = new Vector3(0, 0, 10); });
+        MenuBackground();
     }
 
     static void GameScene() {
