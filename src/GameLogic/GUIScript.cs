@@ -138,8 +138,7 @@ public class GUIScript : MonoBehaviour {
         if (!paused) {
             gametimestring = scoreScript.gametime.ToString("F");
             foreach (Touch touch in Input.touches) {
-                Vector2 tappos = touch.position;
-                Vector3 screenpointtouch = maincamera.ScreenToWorldPoint(tappos);
+                Vector3 screenpointtouch = maincamera.ScreenToWorldPoint(touch.position);
                 if (screenpointtouch.y < spacecraft.position.y-0.3) {
                     updown = true;
                 }

@@ -82,7 +82,7 @@ public class ScoreScript : MonoBehaviour
 	public void saveScore()
 	{
 		//Report score to leaderboard
-		Social.ReportScore((long)(int)(gametime*100),"YOUR_LEADERBOARD_ID", (bool success) =>{
+		Social.ReportScore((long)(gametime*100),"YOUR_LEADERBOARD_ID", (bool success) =>{
 																if(success && gametime > PlayerPrefs.GetFloat("HighestSaved"))
 																{
 																	//update highest saved to be this score!

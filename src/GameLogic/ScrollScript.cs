@@ -21,7 +21,7 @@ public class ScrollScript : MonoBehaviour {
 		//only update position if game has not been paused and they are still flying
 		if(!guiscript.paused)
 		{
-			@transform.Translate(-speed,0,0);
+			transform.Translate(-speed,0,0);
 			if(transform.position.x <-GameObject.Find(layername).GetComponent<SpriteRenderer>().sprite.bounds.size.x)
 			{
 				transform.position = positionvector;

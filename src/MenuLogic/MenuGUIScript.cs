@@ -195,7 +195,7 @@ public class MenuGUIScript : MonoBehaviour
 				//report it to the leaderboard if it hasn't been already on the leaderboard
 				if(PlayerPrefs.GetFloat ("HighScore") > PlayerPrefs.GetFloat ("HighestSaved"))
 				{
-					Social.ReportScore((long) (int)(PlayerPrefs.GetFloat ("HighScore")*100),"YOUR_LEADERBOARD_ID", (bool success) =>{
+					Social.ReportScore((long)(PlayerPrefs.GetFloat ("HighScore")*100),"YOUR_LEADERBOARD_ID", (bool success) =>{
 						if(success)
 						{
 							PlayerPrefs.SetFloat("HighestSaved",PlayerPrefs.GetFloat ("HighScore"));

@@ -20,7 +20,7 @@ public class MenuScrollScript : MonoBehaviour
 	void Update () 
 	{
 
-		@transform.Translate(-speed,0,0);
+		transform.Translate(-speed,0,0);
 	
 		if(transform.position.x <-GameObject.Find(layername).GetComponent<SpriteRenderer>().sprite.bounds.size.x)
 		{
