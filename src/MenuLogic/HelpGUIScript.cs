@@ -11,8 +11,8 @@ public class HelpGUIScript : MonoBehaviour {
     string Copyright;
 	GoogleMobileAds.Api.BannerView helpbannerView;
 	private GoogleMobileAds.Api.AdRequest helprequest;
-    Vector3 dimension1;
-    Vector3 dimension2;
+    Vector3 helpTextDimensions;
+    Vector3 creditsDimensions;
 	void Awake() {
 		helpbannerView = new GoogleMobileAds.Api.BannerView("ca-app-pub-0000000000000000/0000000000", GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Top);
 		helprequest = new GoogleMobileAds.Api.AdRequest.Builder ().Build ();
@@ -37,10 +37,10 @@ public class HelpGUIScript : MonoBehaviour {
             helpbannerView.Destroy();
             Application.LoadLevel("MenuScene");
         }
-        dimension1 = bigFont.CalcSize(new GUIContent("An asteroid impact has set off a debris cascade!\nControl the ship by touching either above or below it.\nDodge the space debris!"));
-        GUI.Label(new Rect(Screen.width/2 - dimension1.x/2.0f, dimension1.y*1.5f, dimension1.x, bigFont.fontSize+5), "An asteroid impact has set off a debris cascade!\nControl the ship by touching either above or below it.\nDodge the space debris!", bigFont);
-        dimension2 = bigFont.CalcSize(new GUIContent("Made by Taldetec Brarator\n" + Copyright + " Peltatix 2014"));
-        GUI.Label(new Rect(Screen.width/2 - dimension2.x/2.0f, Screen.height-dimension2.y*2.0f, dimension2.x, bigFont.fontSize+5), "Made by Taldetec Brarator\n" + Copyright + " Peltatix 2014", bigFont);
+        helpTextDimensions = bigFont.CalcSize(new GUIContent("An asteroid impact has set off a debris cascade!\nControl the ship by touching either above or below it.\nDodge the space debris!"));
+        GUI.Label(new Rect(Screen.width/2 - helpTextDimensions.x/2.0f, helpTextDimensions.y*1.5f, helpTextDimensions.x, bigFont.fontSize+5), "An asteroid impact has set off a debris cascade!\nControl the ship by touching either above or below it.\nDodge the space debris!", bigFont);
+        creditsDimensions = bigFont.CalcSize(new GUIContent("Made by Taldetec Brarator\n" + Copyright + " Peltatix 2014"));
+        GUI.Label(new Rect(Screen.width/2 - creditsDimensions.x/2.0f, Screen.height-creditsDimensions.y*2.0f, creditsDimensions.x, bigFont.fontSize+5), "Made by Taldetec Brarator\n" + Copyright + " Peltatix 2014", bigFont);
 
     }
     
